@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty. It only gets the singleton behaviour.
+/// </summary>
+public class BaseSingleton : Singleton<BaseSingleton>
+{
+}
