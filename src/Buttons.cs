@@ -141,7 +141,7 @@ public class Buttons : MonoBehaviour
     }
 
     /// <summary>
-    /// Visibility is refreshed only when a manual save existed and was deleted.
+    /// Visibility is refreshed after the save files are deleted, so the menu shows Start again.
     /// </summary>
     public void ResetGame()
     {
@@ -150,8 +150,8 @@ public class Buttons : MonoBehaviour
         {
             File.Delete(saveLocation);
             Debug.Log("Save data reset!");
-            UpdateButtonVisibility();
         }
+        UpdateButtonVisibility();
     }
 
     public void Quit()

@@ -1,0 +1,32 @@
+// Stand-in for Unity: UnityEngine.AudioSource. No sound output: it prints what it would play.
+using System;
+
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public float volume { get; set; } = 1f;
+
+        public float pitch { get; set; } = 1f;
+
+        public AudioClip clip { get; set; }
+
+        public void Play()
+        {
+            Print(clip);
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            Print(clip);
+        }
+
+        private void Print(AudioClip played)
+        {
+            if (played != null)
+            {
+                Console.WriteLine($"[sound] {played.name}" + (pitch != 1f ? $" at pitch {pitch}" : "") + (volume != 1f ? $" at volume {volume}" : ""));
+            }
+        }
+    }
+}

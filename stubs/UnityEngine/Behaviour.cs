@@ -1,0 +1,21 @@
+// Stand-in for Unity: UnityEngine.Behaviour, a component that can be enabled and disabled.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        internal bool isEnabled = true;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (isEnabled != value)
+                {
+                    isEnabled = value;
+                    Engine.EnabledChanged(this);
+                }
+            }
+        }
+    }
+}

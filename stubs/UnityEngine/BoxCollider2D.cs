@@ -1,0 +1,10 @@
+// Stand-in for Unity: UnityEngine.BoxCollider2D, an axis-aligned box.
+namespace UnityEngine
+{
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = new Vector2(1f, 1f);
+
+        internal override Vector2 Extents => size / 2f;
+    }
+}
