@@ -602,7 +602,7 @@ namespace UnityEngine
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
-                    if (t.Assembly == standIn || (serialized && !field.IsInitOnly && !field.IsNotSerialized))
+                    if (t.Assembly == standIn || (serialized && !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute))))
                     {
                         field.SetValue(to, CopyValue(field.GetValue(from), map));
                     }
