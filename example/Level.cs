@@ -79,7 +79,7 @@ namespace GameStart
 
             var character = Add<CharacterManager>(player,
                 ("healthManager", health), ("scoreManager", score), ("manaManager", mana), ("mySpriteRenderer", art));
-            var gun = Create("GunPoint", x + 0.9f, y, player);
+            var gun = Create("GunPoint", x + 1f, y, player);
             Add<PlayerStateManager>(player,
                 ("inputManager", input), ("characterManager", character), ("myAnimator", animator),
                 ("dialogueController", dialogue), ("bullet", Prefabs.Bullet), ("gun", gun.transform),

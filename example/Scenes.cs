@@ -94,7 +94,7 @@ namespace GameStart
             GameObject player = Level.Build(0f, -3f);
             Level.Entrance(0f, -3f, "FromBedroom");
             Level.Exit(0f, -5f, 1.5f, 1f, "Bedroom", "FromYard");
-            Level.Entrance(10f, -3f, "FromCity");
+            Level.Entrance(10f, 3f, "FromCity");
             Level.Exit(11f, 0f, 1f, 4f, "City", "FromYard");
 
             var autoSave = Create("AutoSave", 0f, 0f);

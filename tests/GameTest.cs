@@ -48,6 +48,45 @@ namespace Game.Tests
             return output.ToString().Substring(start);
         }
 
+        protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+
+        protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+        /// <summary>
+        /// Start, skip the cutscene, and stand in the Bedroom at (0, 0).
+        /// </summary>
+        protected void NewGame()
+        {
+            Do("button Buttons.NewGame", "button Skip.SkipScene", "wait 1");
+        }
+
+        /// <summary>
+        /// From the Bedroom's start, through its exit to the Yard's entrance at (0, -3).
+        /// </summary>
+        protected void WalkToYard()
+        {
+            Do("key s 1.2", "wait 2.5");
+        }
+
+        /// <summary>
+        /// Holds a move key long enough to walk that many units (the first frame only starts
+        /// walking).
+        /// </summary>
+        protected void Walk(string key, float units)
+        {
+            Do(FormattableString.Invariant($"key {key} {(units * 15f + 1f) / 60f}"), "wait 0.05");
+        }
+
+        /// <summary>
+        /// As if the program were started anew on the same save folder.
+        /// </summary>
+        protected void Relaunch()
+        {
+            Engine.Reset();
+            Application.persistentDataPath = DataPath;
+            Commands.Start();
+        }
+
         protected string SavedFile(string name)
         {
             return Path.Combine(DataPath, name);
