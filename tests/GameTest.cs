@@ -69,6 +69,16 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// From the Yard's entrance, past the city gate (it stops the player while its message
+        /// shows) and through the exit to the City's entrance at (-1, 0).
+        /// </summary>
+        protected void WalkToCity()
+        {
+            Walk("w", 3f);
+            Do("key d 2.3", "wait 2.2", "key d 0.6", "wait 2");
+        }
+
+        /// <summary>
         /// Holds a move key long enough to walk that many units (the first frame only starts
         /// walking).
         /// </summary>
