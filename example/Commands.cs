@@ -126,7 +126,7 @@ namespace GameStart
             }
             catch (TargetInvocationException exception)
             {
-                Debug.LogError(exception.InnerException);
+                Engine.LogException(exception.InnerException);
             }
         }
 

@@ -42,7 +42,7 @@ namespace GameStart
                 ("resetPopUp", resetPopUp), ("loadPopUp", loadPopUp));
 
             var audio = Create("AudioPlayer", 0f, 0f);
-            Add<AudioSource>(audio, ("clip", new AudioClip("theme")));
+            Add<AudioSource>(audio);
             Add<AudioPlayer>(audio);
             Bar(Create("Settings", 0f, 0f), "MusicSlider", 1f, 1f, "MusicSlider");
             Level.Common();

@@ -15,8 +15,6 @@ namespace UnityEngine.InputSystem
 
         public InputAction(string name = null, InputActionType type = InputActionType.Value, string binding = null)
         {
-            this.name = name;
-            this.type = type;
             if (binding != null)
             {
                 bindings.Add(binding);
@@ -24,10 +22,6 @@ namespace UnityEngine.InputSystem
         }
 
         public event Action<CallbackContext> performed;
-
-        public string name { get; }
-
-        public InputActionType type { get; }
 
         public bool enabled { get; private set; }
 
@@ -99,7 +93,7 @@ namespace UnityEngine.InputSystem
                     }
                     catch (Exception exception)
                     {
-                        Debug.LogError(exception);
+                        Engine.LogException(exception);
                     }
                 }
             }

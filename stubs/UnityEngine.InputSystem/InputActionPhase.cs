@@ -5,8 +5,6 @@ namespace UnityEngine.InputSystem
     {
         Disabled,
         Waiting,
-        Started,
-        Performed,
-        Canceled
+        Performed
     }
 }

@@ -4,7 +4,6 @@ namespace UnityEngine.InputSystem
     public enum InputActionType
     {
         Value,
-        Button,
-        PassThrough
+        Button
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity: UnityEngine.UI.Slider. Its value stays within minValue..maxValue and a change
-// raises onValueChanged.
+// Stand-in for Unity: UnityEngine.UI.Slider. Its value stays within 0..maxValue and a change raises
+// onValueChanged.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -7,20 +7,9 @@ namespace UnityEngine.UI
     public class Slider : MonoBehaviour
     {
         private float current;
-        private float min;
         private float max = 1f;
 
         public UnityEvent<float> onValueChanged { get; set; } = new UnityEvent<float>();
-
-        public float minValue
-        {
-            get { return min; }
-            set
-            {
-                min = value;
-                this.value = current;
-            }
-        }
 
         public float maxValue
         {
@@ -37,7 +26,7 @@ namespace UnityEngine.UI
             get { return current; }
             set
             {
-                float clamped = Mathf.Clamp(value, min, max);
+                float clamped = Mathf.Clamp(value, 0f, max);
                 if (clamped != current)
                 {
                     current = clamped;

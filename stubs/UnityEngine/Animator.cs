@@ -1,12 +1,11 @@
-// Stand-in for Unity: UnityEngine.Animator. In place of a controller asset, the start tells it how
-// long each state lasts (1 s when not told) and which parameter enters which state.
+// Stand-in for Unity: UnityEngine.Animator. In place of a controller asset, the start tells it which
+// parameter enters which state; every state lasts 1 s.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
         private readonly Dictionary<string, string> entries = new Dictionary<string, string>();
         private string state = "";
         private double enteredAt;
@@ -15,14 +14,6 @@ namespace UnityEngine
         /// Stand-in only: the state the animator is in.
         /// </summary>
         public string stateName => state;
-
-        /// <summary>
-        /// Stand-in only: how long a state's clip lasts.
-        /// </summary>
-        public void SetStateLength(string stateName, float seconds)
-        {
-            lengths[stateName] = seconds;
-        }
 
         /// <summary>
         /// Stand-in only: setting this bool true (or this trigger) enters that state.
@@ -61,8 +52,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            float length = lengths.TryGetValue(state, out float told) ? told : 1f;
-            return new AnimatorStateInfo(state, length, (float)((Time.now - enteredAt) / length));
+            return new AnimatorStateInfo(state, 1f, (float)(Time.now - enteredAt));
         }
 
         private void Enter(string parameter)

@@ -9,23 +9,11 @@ namespace UnityEngine
 
         public float pitch { get; set; } = 1f;
 
-        public AudioClip clip { get; set; }
-
-        public void Play()
-        {
-            Print(clip);
-        }
-
         public void PlayOneShot(AudioClip clip)
         {
-            Print(clip);
-        }
-
-        private void Print(AudioClip played)
-        {
-            if (played != null)
+            if (clip != null)
             {
-                Console.WriteLine($"[sound] {played.name}" + (pitch != 1f ? $" at pitch {pitch}" : "") + (volume != 1f ? $" at volume {volume}" : ""));
+                Console.WriteLine($"[sound] {clip.name}" + (pitch != 1f ? $" at pitch {pitch}" : "") + (volume != 1f ? $" at volume {volume}" : ""));
             }
         }
     }

@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public bool isTrigger { get; set; }
 
-        public Vector2 offset { get; set; }
-
         public Rigidbody2D attachedRigidbody
         {
             get
@@ -27,7 +25,7 @@ namespace UnityEngine
 
         internal bool Overlaps(Collider2D other)
         {
-            Vector2 distance = (Vector2)transform.position + offset - ((Vector2)other.transform.position + other.offset);
+            Vector2 distance = (Vector2)transform.position - (Vector2)other.transform.position;
             return System.Math.Abs(distance.x) < Extents.x + other.Extents.x
                 && System.Math.Abs(distance.y) < Extents.y + other.Extents.y;
         }

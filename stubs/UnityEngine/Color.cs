@@ -27,6 +27,5 @@ namespace UnityEngine
 
         public static Color white => new Color(1f, 1f, 1f, 1f);
 
-        public override string ToString() => $"RGBA({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
     }
 }

@@ -10,11 +10,7 @@ namespace UnityEngine
 
         public Transform transform => owner.transform;
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
+        public string tag => owner.tag;
 
         public bool CompareTag(string tag)
         {

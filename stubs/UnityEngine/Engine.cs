@@ -219,8 +219,17 @@ namespace UnityEngine
             }
             catch (Exception exception)
             {
-                Debug.LogError(exception);
+                LogException(exception);
             }
+        }
+
+        /// <summary>
+        /// An exception thrown by a script is logged on one line, and the frame goes on, as in Unity.
+        /// </summary>
+        public static void LogException(Exception exception)
+        {
+            string where = exception.StackTrace?.Split('\n')[0].Trim();
+            Debug.LogError($"{exception.GetType().Name}: {exception.Message} {where}");
         }
 
         internal static void MakeAsset(GameObject gameObject)
@@ -328,7 +337,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException exception)
             {
-                Debug.LogError(exception.InnerException);
+                LogException(exception.InnerException);
             }
         }
 
@@ -392,7 +401,7 @@ namespace UnityEngine
                 }
                 catch (Exception exception)
                 {
-                    Debug.LogError(exception);
+                    LogException(exception);
                     StopCoroutines(c => c == coroutine);
                     return;
                 }

@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool isAsset;
         internal string sceneName;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             objectName = name;

@@ -76,13 +76,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            GameObject copy = Engine.Copy(source, position, parent);
-            if (original is Component component)
-            {
-                return (T)(Object)copy.components[source.components.IndexOf(component)];
-            }
-            return (T)(Object)copy;
+            return (T)(Object)Engine.Copy(original as GameObject, position, parent);
         }
 
         public static void Destroy(Object obj)
@@ -126,10 +120,6 @@ namespace UnityEngine
                 if (!includeInactive && !gameObject.activeInHierarchy)
                 {
                     continue;
-                }
-                if (gameObject is T self)
-                {
-                    found.Add(self);
                 }
                 found.AddRange(gameObject.components.OfType<T>());
             }

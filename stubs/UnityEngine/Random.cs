@@ -13,11 +13,6 @@ namespace UnityEngine
             return maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
         }
 
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
-        }
-
         internal static void Reset()
         {
             generator = new System.Random(0);
