@@ -1,4 +1,4 @@
-// Stand-in for Cinemachine: a virtual camera that moves to its Follow target each frame; the main
+// Stand-in for Unity's Cinemachine package: a virtual camera that moves to its Follow target each frame; the main
 // camera follows it.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stand-in for TextMeshPro: TMPro.TMP_Text, a UI text.
+// Stand-in for Unity's TextMeshPro package: TMPro.TMP_Text, a UI text.
 using UnityEngine;
 
 namespace TMPro

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System: UnityEngine.InputSystem.InputAction, bound to controls of
+// Stand-in for Unity's Input System package: UnityEngine.InputSystem.InputAction, bound to controls of
 // the keyboard and mouse that the start feeds through UnityEngine.Input.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System: UnityEngine.InputSystem.InputActionMap, a named set of
+// Stand-in for Unity's Input System package: UnityEngine.InputSystem.InputActionMap, a named set of
 // actions.
 namespace UnityEngine.InputSystem
 {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System: UnityEngine.InputSystem.InputActionPhase.
+// Stand-in for Unity's Input System package: UnityEngine.InputSystem.InputActionPhase.
 namespace UnityEngine.InputSystem
 {
     public enum InputActionPhase

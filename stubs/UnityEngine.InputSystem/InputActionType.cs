@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System: UnityEngine.InputSystem.InputActionType.
+// Stand-in for Unity's Input System package: UnityEngine.InputSystem.InputActionType.
 namespace UnityEngine.InputSystem
 {
     public enum InputActionType
