@@ -93,7 +93,7 @@ namespace UnityEngine
             InputAction.RaisePresses();
 
             phase = 1;
-            foreach (MonoBehaviour behaviour in Running().ToList())
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
             {
                 if (!behaviour.started && IsRunning(behaviour))
                 {
@@ -103,7 +103,7 @@ namespace UnityEngine
             }
 
             phase = 2;
-            foreach (MonoBehaviour behaviour in Running().ToList())
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
             {
                 if (behaviour.started && IsRunning(behaviour))
                 {
@@ -265,24 +265,38 @@ namespace UnityEngine
             {
                 return;
             }
+            if (value)
+            {
+                WakeTree(gameObject);
+                return;
+            }
             var tree = new List<GameObject>();
             AddTree(gameObject, tree, o => o.activeFlag || o == gameObject);
             foreach (GameObject member in tree)
             {
                 foreach (Component component in member.components.ToList())
                 {
-                    if (value && !component.destroyed)
-                    {
-                        Wake(component);
-                    }
-                    else if (!value && component.awoken && component is Behaviour behaviour && behaviour.enabled)
+                    if (component.awoken && component is Behaviour behaviour && behaviour.enabled)
                     {
                         Send(component, "OnDisable");
                     }
                 }
-                if (!value)
+                StopCoroutines(c => c.owner.gameObject == member);
+            }
+        }
+
+        /// <summary>
+        /// Wakes every component of an active object and of its active children.
+        /// </summary>
+        private static void WakeTree(GameObject root)
+        {
+            var tree = new List<GameObject>();
+            AddTree(root, tree, o => o.activeFlag);
+            foreach (Component component in tree.SelectMany(o => o.components).ToList())
+            {
+                if (!component.destroyed)
                 {
-                    StopCoroutines(c => c.owner.gameObject == member);
+                    Wake(component);
                 }
             }
         }
@@ -339,11 +353,6 @@ namespace UnityEngine
             {
                 LogException(exception.InnerException);
             }
-        }
-
-        private static IEnumerable<MonoBehaviour> Running()
-        {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>();
         }
 
         private static bool IsRunning(MonoBehaviour behaviour)
@@ -563,15 +572,7 @@ namespace UnityEngine
             copy.transform.position = position;
             if (!building && IsLive(copy) && copy.activeInHierarchy)
             {
-                var tree = new List<GameObject>();
-                AddTree(copy, tree, o => o.activeFlag);
-                foreach (Component component in tree.SelectMany(o => o.components).ToList())
-                {
-                    if (!component.destroyed)
-                    {
-                        Wake(component);
-                    }
-                }
+                WakeTree(copy);
             }
             return copy;
         }
