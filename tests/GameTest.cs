@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameStart;
 using UnityEngine;
 using Xunit;
@@ -51,6 +52,23 @@ namespace Game.Tests
         protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
 
         protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+        /// <summary>
+        /// The active objects of that name, spawned copies included.
+        /// </summary>
+        protected static GameObject[] Spawned(string name)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>(false).Select(t => t.gameObject).Where(o => o.name == name).ToArray();
+        }
+
+        /// <summary>
+        /// The text the named UI object shows, or null while it is hidden.
+        /// </summary>
+        protected static string Shown(string name)
+        {
+            GameObject shown = GameObject.Find(name);
+            return shown == null ? null : shown.GetComponent<TMPro.TMP_Text>().text;
+        }
 
         /// <summary>
         /// Start, skip the cutscene, and stand in the Bedroom at (0, 0).

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -7,17 +6,6 @@ namespace Game.Tests
 {
     public class ItemTests : GameTest
     {
-        private static int Count(string name)
-        {
-            return Object.FindObjectsOfType<Transform>(false).Count(t => t.gameObject.name == name);
-        }
-
-        private static string PickUpShown()
-        {
-            GameObject popUp = GameObject.Find("PickUpName");
-            return popUp == null ? null : popUp.GetComponent<TMPro.TMP_Text>().text;
-        }
-
         [Fact]
         public void FoodHealsBelowFullHealthAndGoesButAtFullHealthItsDialoguePlays()
         {
@@ -25,8 +13,8 @@ namespace Game.Tests
             WalkToYard();
             Walk("a", 3f);
             Do("key e", "wait 2");
-            Assert.Equal("I'm not hungry right now.", GameObject.Find("DialogueText").GetComponent<TMPro.TMP_Text>().text);
-            Assert.Equal(3, Count("Food(Clone)"));
+            Assert.Equal("I'm not hungry right now.", Shown("DialogueText"));
+            Assert.Equal(3, Spawned("Food(Clone)").Length);
             Do("key e");
 
             Walk("w", 4f);
@@ -35,10 +23,10 @@ namespace Game.Tests
             Do("key e", "wait 0.1");
 
             Assert.Equal(10, HealthManager.Instance.Health);
-            Assert.Equal(2, Count("Food(Clone)"));
-            Assert.Equal("Apple", PickUpShown());
+            Assert.Equal(2, Spawned("Food(Clone)").Length);
+            Assert.Equal("Apple", Shown("PickUpName"));
             Do("wait 3");
-            Assert.Null(PickUpShown());
+            Assert.Null(Shown("PickUpName"));
         }
 
         [Fact]
@@ -50,8 +38,8 @@ namespace Game.Tests
             Walk("d", 2f);
             Do("key e", "wait 0.1");
             Assert.Equal(110, ScoreManager.Instance.Score);
-            Assert.Equal(5, Count("Coin(Clone)"));
-            Assert.Equal("Coin", PickUpShown());
+            Assert.Equal(5, Spawned("Coin(Clone)").Length);
+            Assert.Equal("Coin", Shown("PickUpName"));
             Assert.NotNull(GameObject.Find("CoinQuestOpen"));
 
             ScoreManager.Instance.Score = 900;
@@ -103,7 +91,7 @@ namespace Game.Tests
 
             Assert.True(StateOfPinMenu.Instance.PinIsFound);
             Assert.True(GameObject.Find("PinIcon").GetComponent<UnityEngine.UI.Image>().enabled);
-            Assert.Equal("Silver pin", PickUpShown());
+            Assert.Equal("Silver pin", Shown("PickUpName"));
             Assert.NotNull(GameObject.Find("PinQuestDone"));
             Assert.Null(GameObject.Find("CityGate"));
             Assert.Null(GameObject.Find("Pin"));

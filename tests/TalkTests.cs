@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,12 +5,6 @@ namespace Game.Tests
 {
     public class TalkTests : GameTest
     {
-        private static string Shown(string name)
-        {
-            GameObject shown = GameObject.Find(name);
-            return shown == null ? null : shown.GetComponent<TMPro.TMP_Text>().text;
-        }
-
         [Fact]
         public void NpcTypesEachLineWithItsVoiceAndInteractCompletesAdvancesAndCloses()
         {

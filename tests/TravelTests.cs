@@ -7,11 +7,6 @@ namespace Game.Tests
 {
     public class TravelTests : GameTest
     {
-        private static GameObject[] Spawned(string name)
-        {
-            return Object.FindObjectsOfType<Transform>(false).Select(t => t.gameObject).Where(o => o.name == name).ToArray();
-        }
-
         private static Vector2[] Positions(string name)
         {
             return Spawned(name).Select(o => (Vector2)o.transform.position).ToArray();
@@ -119,7 +114,7 @@ namespace Game.Tests
             NewGame();
             WalkToYard();
 
-            Assert.Equal("Game saved", GameObject.Find("PickUpName").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Equal("Game saved", Shown("PickUpName"));
             SaveData autosave = JsonUtility.FromJson<SaveData>(File.ReadAllText(SavedFile("AutoSaveData.json")));
             Assert.Equal("Yard", autosave.currentScene);
             Assert.Equal(new Vector2(0f, -3f), autosave.playerPosition);
