@@ -62,6 +62,19 @@ namespace GameStart
             throw new ArgumentException($"{target.GetType().Name} has no field {name}");
         }
 
+        /// <summary>
+        /// Puts an object and its children on a layer, as the Inspector does when told to change
+        /// the children too.
+        /// </summary>
+        public static void Layer(GameObject gameObject, int layer)
+        {
+            gameObject.layer = layer;
+            foreach (Transform child in gameObject.transform)
+            {
+                Layer(child.gameObject, layer);
+            }
+        }
+
         public static SpriteRenderer Art(GameObject gameObject, string sprite)
         {
             return Add<SpriteRenderer>(gameObject, ("sprite", new Sprite(sprite)));

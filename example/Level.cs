@@ -89,6 +89,7 @@ namespace GameStart
             Box(range, 1.6f, 1.6f, true);
             var detector = Add<InteractionDetector>(range);
             Add<InteractBinding>(range, ("detector", detector));
+            Layer(player, Scenes.PlayerLayer);
             return player;
         }
 

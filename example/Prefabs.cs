@@ -65,6 +65,7 @@ namespace GameStart
         {
             GameObject prefab = Engine.CreatePrefab("Bullet");
             prefab.tag = "Bullet";
+            prefab.layer = Scenes.PlayerShotLayer;
             Add<Rigidbody2D>(prefab);
             Box(prefab, 0.3f, 0.3f, true);
             Art(prefab, "bullet");

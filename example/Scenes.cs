@@ -12,8 +12,16 @@ namespace GameStart
     /// </summary>
     public static class Scenes
     {
+        /// <summary>
+        /// The project's layers for the player (her children too) and for her shots, which the
+        /// layer collision matrix keeps apart.
+        /// </summary>
+        public const int PlayerLayer = 6;
+        public const int PlayerShotLayer = 7;
+
         public static void Register()
         {
+            Physics2D.IgnoreLayerCollision(PlayerLayer, PlayerShotLayer);
             Engine.RegisterScene("Game Menu", GameMenu);
             Engine.RegisterScene("CutsceneOne", CutsceneOne);
             Engine.RegisterScene("Bedroom", Bedroom);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,19 @@ namespace Game.Tests
 
             Do("wait 0.5");
             Assert.Null(GameObject.Find("Bullet(Clone)"));
+
+            Do("mouse 0 300", "key mouse-left", "wait 0.15");
+            Assert.True(GameObject.Find("Bullet(Clone)").transform.position.x < 0f);
+            Do("wait 1");
+            Assert.Single(Regex.Matches(Log, "Crash"));
+
+            Walk("w", 1f);
+            Walk("d", 2f);
+            Do("mouse 700 300", "key mouse-left", "wait 0.1");
+            Assert.Equal(2, Regex.Matches(Log, "Crash").Count);
+            Do("wait 1");
+            Assert.All(Spawned("Bullet(Clone)"), b => Assert.True(b.transform.position.x < -10f));
+            Assert.DoesNotContain("Exception", Log);
         }
 
         [Fact]

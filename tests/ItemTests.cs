@@ -18,11 +18,12 @@ namespace Game.Tests
             Do("key e");
 
             Walk("w", 4f);
-            Assert.Equal(9, HealthManager.Instance.Health);
+            Do("wait 1");
+            Assert.Equal(8, HealthManager.Instance.Health);
             Walk("s", 4f);
-            Do("key e", "wait 0.1");
+            Do("key e", "key e", "wait 0.1");
 
-            Assert.Equal(10, HealthManager.Instance.Health);
+            Assert.Equal(9, HealthManager.Instance.Health);
             Assert.Equal(2, Spawned("Food(Clone)").Length);
             Assert.Equal("Apple", Shown("PickUpName"));
             Do("wait 3");
@@ -35,14 +36,15 @@ namespace Game.Tests
             NewGame();
             WalkToYard();
             Walk("w", 2f);
-            Walk("d", 2f);
-            Do("key e", "wait 0.1");
+            Walk("d", 1.5f);
+            Do("key e", "key e", "wait 0.1");
             Assert.Equal(110, ScoreManager.Instance.Score);
             Assert.Equal(5, Spawned("Coin(Clone)").Length);
             Assert.Equal("Coin", Shown("PickUpName"));
             Assert.NotNull(GameObject.Find("CoinQuestOpen"));
 
             ScoreManager.Instance.Score = 900;
+            Walk("d", 1f);
             Do("key e", "wait 0.1");
             Assert.Equal(1000, ScoreManager.Instance.Score);
             Assert.NotNull(GameObject.Find("CoinQuestDone"));

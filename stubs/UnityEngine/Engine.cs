@@ -93,14 +93,7 @@ namespace UnityEngine
             InputAction.RaisePresses();
 
             phase = 1;
-            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
-            {
-                if (!behaviour.started && IsRunning(behaviour))
-                {
-                    behaviour.started = true;
-                    Send(behaviour, "Start");
-                }
-            }
+            StartPending();
 
             phase = 2;
             foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
@@ -117,6 +110,8 @@ namespace UnityEngine
             phase = 4;
             if (Time.timeScale > 0f)
             {
+                // Scripts made this frame start before the physics step that can first touch them.
+                StartPending();
                 MoveBodies();
                 UpdateContacts();
             }
@@ -141,6 +136,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
+            contacts.Clear();
             foreach (GameObject gameObject in objects.Where(o => o.transform.parent == null).ToList())
             {
                 DestroyNow(gameObject);
@@ -148,7 +144,6 @@ namespace UnityEngine
             objects.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();
-            contacts.Clear();
             pendingScene = null;
             pendingOperation = null;
             activeScene = "";
@@ -232,6 +227,18 @@ namespace UnityEngine
             Debug.LogError($"{exception.GetType().Name}: {exception.Message} {where}");
         }
 
+        private static void StartPending()
+        {
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
+            {
+                if (!behaviour.started && IsRunning(behaviour))
+                {
+                    behaviour.started = true;
+                    Send(behaviour, "Start");
+                }
+            }
+        }
+
         internal static void MakeAsset(GameObject gameObject)
         {
             gameObject.isAsset = true;
@@ -272,6 +279,7 @@ namespace UnityEngine
             }
             var tree = new List<GameObject>();
             AddTree(gameObject, tree, o => o.activeFlag || o == gameObject);
+            EndContacts(c => tree.Contains(c.gameObject));
             foreach (GameObject member in tree)
             {
                 foreach (Component component in member.components.ToList())
@@ -305,6 +313,10 @@ namespace UnityEngine
         {
             if (!building && behaviour.awoken && IsLive(behaviour.gameObject) && behaviour.gameObject.activeInHierarchy)
             {
+                if (!behaviour.enabled)
+                {
+                    EndContacts(c => c == behaviour);
+                }
                 Send(behaviour, behaviour.enabled ? "OnEnable" : "OnDisable");
             }
         }
@@ -518,6 +530,7 @@ namespace UnityEngine
             }
             var tree = new List<GameObject>();
             AddTree(gameObject, tree);
+            EndContacts(c => tree.Contains(c.gameObject));
             foreach (GameObject member in tree)
             {
                 foreach (Component component in member.components.ToList())
@@ -535,6 +548,7 @@ namespace UnityEngine
 
         private static void DestroyComponent(Component component)
         {
+            EndContacts(c => c == component);
             if (component.awoken && component is Behaviour behaviour && behaviour.enabled && component.gameObject.activeInHierarchy && IsLive(component.gameObject))
             {
                 Send(component, "OnDisable");
@@ -579,7 +593,7 @@ namespace UnityEngine
 
         private static GameObject CopyTree(GameObject original, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(original.objectName) { tag = original.tag, activeFlag = original.activeFlag };
+            var copy = new GameObject(original.objectName) { tag = original.tag, layer = original.layer, activeFlag = original.activeFlag };
             map[original] = copy;
             map[original.transform] = copy.transform;
             copy.transform.localPosition = original.transform.localPosition;
@@ -671,7 +685,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Trigger contacts: two enabled colliders overlap, one is a trigger, at least one has a
-        /// body, and they don't share one.
+        /// body, they don't share one, and their layers don't ignore each other.
         /// </summary>
         private static void UpdateContacts()
         {
@@ -689,24 +703,41 @@ namespace UnityEngine
                     }
                     Rigidbody2D bodyA = a.attachedRigidbody;
                     Rigidbody2D bodyB = b.attachedRigidbody;
-                    if ((bodyA == null && bodyB == null) || (bodyA != null && bodyA == bodyB) || !a.Overlaps(b))
+                    if ((bodyA == null && bodyB == null) || (bodyA != null && bodyA == bodyB)
+                        || Physics2D.IgnoresLayers(a.gameObject.layer, b.gameObject.layer) || !a.Overlaps(b))
                     {
                         continue;
                     }
                     current.Add(a.id < b.id ? (a, b) : (b, a));
                 }
             }
-            foreach ((Collider2D a, Collider2D b) in contacts.Where(pair => !current.Contains(pair)).ToList())
+            var ended = contacts.Where(pair => !current.Contains(pair)).ToList();
+            var begun = current.Where(pair => !contacts.Contains(pair)).OrderBy(p => p.Item1.id).ThenBy(p => p.Item2.id).ToList();
+            contacts = current;
+            foreach ((Collider2D a, Collider2D b) in ended)
             {
                 SendTrigger(a, "OnTriggerExit2D", b);
                 SendTrigger(b, "OnTriggerExit2D", a);
             }
-            foreach ((Collider2D a, Collider2D b) in current.Where(pair => !contacts.Contains(pair)).OrderBy(p => p.Item1.id).ThenBy(p => p.Item2.id))
+            foreach ((Collider2D a, Collider2D b) in begun.Where(contacts.Contains))
             {
                 SendTrigger(a, "OnTriggerEnter2D", b);
                 SendTrigger(b, "OnTriggerEnter2D", a);
             }
-            contacts = current;
+        }
+
+        /// <summary>
+        /// A collider that is disabled or destroyed, or whose object is deactivated or destroyed,
+        /// ends its contacts at once, while the scripts on both sides can still be found.
+        /// </summary>
+        private static void EndContacts(Func<Collider2D, bool> ending)
+        {
+            foreach ((Collider2D a, Collider2D b) in contacts.Where(pair => ending(pair.Item1) || ending(pair.Item2)).ToList())
+            {
+                contacts.Remove((a, b));
+                SendTrigger(a, "OnTriggerExit2D", b);
+                SendTrigger(b, "OnTriggerExit2D", a);
+            }
         }
 
         private static void SendTrigger(Collider2D receiver, string message, Collider2D other)

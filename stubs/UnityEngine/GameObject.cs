@@ -28,6 +28,8 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
+        public int layer { get; set; }
+
         public bool activeSelf => activeFlag;
 
         public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
