@@ -82,6 +82,7 @@ namespace GameStart
             var animator = Add<Animator>(prefab);
             var timer = Add<CountdownTimer>(prefab, ("countdownTime", 20f));
             Add<LPStateManager>(prefab, ("countdownTimer", timer), ("myAnimator", animator));
+            Add<DestroyController>(prefab);
             return prefab;
         }
 

@@ -55,6 +55,7 @@ namespace Game.Tests
         {
             NewGame();
             WalkToYard();
+            Do("key f", "wait 2");
             Walk("a", 3f);
             Walk("w", 4f);
             Do("wait 9");
@@ -64,6 +65,7 @@ namespace Game.Tests
             Do("wait 4.5");
             Assert.Equal("Game Menu", Scene);
             Assert.Null(Player);
+            Assert.Null(GameObject.Find("LightSpell(Clone)"));
         }
 
         [Fact]
