@@ -517,6 +517,7 @@ namespace UnityEngine
                 }
                 else if (target is Component component && !component.destroyed)
                 {
+                    EndContacts(c => c == component);
                     DestroyComponent(component);
                 }
             }
@@ -548,7 +549,6 @@ namespace UnityEngine
 
         private static void DestroyComponent(Component component)
         {
-            EndContacts(c => c == component);
             if (component.awoken && component is Behaviour behaviour && behaviour.enabled && component.gameObject.activeInHierarchy && IsLive(component.gameObject))
             {
                 Send(component, "OnDisable");

@@ -8,17 +8,9 @@ namespace UnityEngine
     {
         private static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            (int, int) pair = layer1 < layer2 ? (layer1, layer2) : (layer2, layer1);
-            if (ignore)
-            {
-                ignored.Add(pair);
-            }
-            else
-            {
-                ignored.Remove(pair);
-            }
+            ignored.Add(layer1 < layer2 ? (layer1, layer2) : (layer2, layer1));
         }
 
         internal static bool IgnoresLayers(int layer1, int layer2)
