@@ -41,6 +41,11 @@ public class AudioPlayer : MonoBehaviour
         {
             Debug.LogError("AudioSource component not found on AudioPlayer!");
         }
+        else
+        {
+            // The saved choice replaces the source's default before any slider is set from it.
+            audioSource.volume = PlayerPrefs.GetFloat("MusicVolume", audioSource.volume);
+        }
     }
 
     void Start()

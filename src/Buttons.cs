@@ -91,10 +91,10 @@ public class Buttons : MonoBehaviour
         if (File.Exists(saveLocation))
         {
             string json = File.ReadAllText(saveLocation);
-            // JsonUtility returns null on empty text, which would throw at the next line.
+            // JsonUtility returns null on empty text, which counts as a missing scene name.
             SaveData data = JsonUtility.FromJson<SaveData>(json);
 
-            if (!string.IsNullOrEmpty(data.currentScene))
+            if (data != null && !string.IsNullOrEmpty(data.currentScene))
             {
                 SaveController.PrepareLoadFromMenu();
                 SceneManager.LoadScene(data.currentScene);
@@ -123,7 +123,7 @@ public class Buttons : MonoBehaviour
             string json = File.ReadAllText(autoSaveLocation);
             SaveData data = JsonUtility.FromJson<SaveData>(json);
 
-            if (!string.IsNullOrEmpty(data.currentScene))
+            if (data != null && !string.IsNullOrEmpty(data.currentScene))
             {
                 SaveController.PrepareAutoLoadFromMenu();
                 SceneManager.LoadScene(data.currentScene);

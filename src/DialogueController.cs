@@ -71,6 +71,8 @@ public class DialogueController : MonoBehaviour
         }
         else
         {
+            // Also stops a pending auto-progress wait, so it cannot advance a second time.
+            StopAllCoroutines();
             dialogueIndex++;
             if (dialogueIndex >= activeDialogue.dialogueLines.Length)
             {

@@ -19,8 +19,8 @@ public class LSCastingState : LSBaseState
     {
         Debug.Log("Idling");
         
-        // Play starts the clip directly, bypassing transitions, so its length is readable on the
-        // next query.
+        // Play starts the clip directly, bypassing transitions, so its length is readable from the
+        // next frame.
         myAnimator.Play("LightSpellCast");
         
         // Start coroutine to wait for the animation to finish before switching states
@@ -41,6 +41,9 @@ public class LSCastingState : LSBaseState
 
     private IEnumerator SwitchToIdleAfterAnimation(LPStateManager light)
     {
+        // The Animator switches to the played clip in its next update, so wait a frame first.
+        yield return null;
+
         // Wait for the length of the current animation
         yield return new WaitForSeconds(myAnimator.GetCurrentAnimatorStateInfo(0).length); 
 

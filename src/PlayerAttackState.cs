@@ -11,6 +11,7 @@ public class PlayerAttackState : PlayerBaseState
     private Animator myAnimator;
     private Vector2 _moveDirection;
     private CharacterManager _characterManager;
+    private Coroutine attackAnimationRoutine;
 
     public PlayerAttackState(InputManager inputManager, CharacterManager character, Animator animator)
     {
@@ -34,24 +35,29 @@ public class PlayerAttackState : PlayerBaseState
 
         SoundEffectManager.Play("Attack");
 
-        // Both coroutines outlive this state; the shot still fires even if the attack is
-        // interrupted within 0.1 seconds.
+        // The shot's coroutine outlives this state, so it still fires even if the attack is
+        // interrupted within 0.1 seconds; the animation's is stopped when death or the menu ends it.
         player.StartCoroutine(WaitBeforeShooting(player));
 
-        player.StartCoroutine(WaitForAttackAnimation(player));
+        attackAnimationRoutine = player.StartCoroutine(WaitForAttackAnimation(player));
     }
 
     /// <summary>
-    /// Both checks run; if both hold, the menu switch made last wins.
+    /// Death wins over the menu; either stops the attack's coroutine, so it cannot switch out of the
+    /// next state later.
     /// </summary>
     public override void UpdateState(PlayerStateManager player)
     {
-        if(_characterManager.Health <= 0)
+        if(_characterManager.GetCurrentHealth() <= 0)
         {
+            player.StopCoroutine(attackAnimationRoutine);
             player.SwitchState(player.DeadState);
+            return;
         }
         if (_inputManager.GetMenuInput())
         {
+            player.StopCoroutine(attackAnimationRoutine);
+            myAnimator.SetBool("isAttackingB", false);
             player.SwitchState(player.MenuState);
         }
     }
@@ -75,7 +81,7 @@ public class PlayerAttackState : PlayerBaseState
         while (stateInfo.normalizedTime < 1.0f)
         {
             // Check for interruption
-            if (_characterManager.Health <= 0)
+            if (_characterManager.GetCurrentHealth() <= 0)
             {
                 player.SwitchState(player.DeadState);
                 yield break;
@@ -103,7 +109,7 @@ public class PlayerAttackState : PlayerBaseState
         // After attack completes, transition to WalkState or IdleState
         myAnimator.SetBool("isAttackingB", false);
 
-        if (_characterManager.Health <= 0)
+        if (_characterManager.GetCurrentHealth() <= 0)
         {
             player.SwitchState(player.DeadState);
         }

@@ -11,6 +11,7 @@ public class PlayerDefendState : PlayerBaseState
     private Animator myAnimator;
     private Vector2 _moveDirection;
     private CharacterManager _characterManager;
+    private Coroutine defenceRoutine;
 
     public PlayerDefendState(InputManager inputManager, CharacterManager character, Animator animator)
     {
@@ -30,13 +31,17 @@ public class PlayerDefendState : PlayerBaseState
         myAnimator.SetBool("isDefending", true);
         
         // The hold is a fixed one second regardless of clip length.
-        player.StartCoroutine(WaitForDefenceAnimation(player));
+        defenceRoutine = player.StartCoroutine(WaitForDefenceAnimation(player));
     }
 
     public override void UpdateState(PlayerStateManager player)
     {
         if (_inputManager.GetMenuInput())
         {
+            // The menu ends the hold, so its coroutine cannot switch out of the menu later.
+            player.StopCoroutine(defenceRoutine);
+            myAnimator.SetBool("isDefending", false);
+            _characterManager.isDefending = false;
             player.SwitchState(player.MenuState);
         }
     }
@@ -53,7 +58,8 @@ public class PlayerDefendState : PlayerBaseState
 
         // After the animation, transition to idle or movement state as needed
         myAnimator.SetBool("isDefending", false);
-        // Always cleared here, on every branch, before choosing the next state.
+        // Cleared here, on every branch, before choosing the next state, or when the menu ends the
+        // hold.
         _characterManager.isDefending = false;
 
         if (_inputManager.GetMoveInput() != Vector2.zero)

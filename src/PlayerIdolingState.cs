@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hub state polled every frame; later checks override earlier switches in the same frame.
+/// Hub state polled every frame; except after death, sleep or a paid attack, later checks override
+/// earlier switches in the same frame.
 /// </summary>
 public class PlayerIdolingState : PlayerBaseState
 {
@@ -28,12 +29,12 @@ public class PlayerIdolingState : PlayerBaseState
 
     public override void UpdateState(PlayerStateManager player)
     {
-        // Death does not stop later checks, so a menu or move switch below can override it this
-        // frame.
+        // Death returns at once, so no menu or move switch below can override it this frame.
         if (_characterManager.GetCurrentHealth() <= 0)
         {
             Debug.Log("Switching to DeadState");
             player.SwitchState(player.DeadState);
+            return;
         }
         _dialogueController = DialogueController.Instance;
         if (_inputManager.GetMenuInput()) // Toggle pause with ESC key
@@ -47,15 +48,15 @@ public class PlayerIdolingState : PlayerBaseState
         if(_characterManager.IsSleeping)
         {
             player.SwitchState(player.SleepState);
+            return;
         }
 
-        // Run needs movement too; run input alone enters RunState, which drops straight back to
-        // idle.
-        if (_inputManager.GetMoveInput() != Vector2.zero)
+        // Run needs movement too; run input alone keeps the player idle.
+        if (_inputManager.GetMoveInput() != Vector2.zero && !_inputManager.GetRunInput())
         {
             player.SwitchState(player.WalkState);
         }
-        else if (_inputManager.GetRunInput())
+        else if (_inputManager.GetMoveInput() != Vector2.zero)
         {
             player.SwitchState(player.RunState);
         }
@@ -66,6 +67,7 @@ public class PlayerIdolingState : PlayerBaseState
              if (_characterManager.TryUseMana(5))
             {
             player.SwitchState(player.AttackState);
+            return;
             }
         }
 

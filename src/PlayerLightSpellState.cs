@@ -10,6 +10,7 @@ public class PlayerLightSpellState : PlayerBaseState
     private Animator myAnimator;
     private Vector2 _moveDirection;
     private CharacterManager _characterManager;
+    private Coroutine spellAnimationRoutine;
 
     public PlayerLightSpellState(InputManager inputManager, CharacterManager character, Animator animator)
     {
@@ -32,17 +33,24 @@ public class PlayerLightSpellState : PlayerBaseState
         Vector3 spawnPosition = player.transform.position + player.transform.right * 1.5f;
         GameObject.Instantiate(player.lightspell, spawnPosition, Quaternion.identity); 
 
-        player.StartCoroutine(WaitForSpellAnimation(player));
+        spellAnimationRoutine = player.StartCoroutine(WaitForSpellAnimation(player));
     }
 
+    /// <summary>
+    /// Death wins over the menu; either stops the hold's coroutine, so it cannot switch out of the
+    /// next state later.
+    /// </summary>
     public override void UpdateState(PlayerStateManager player)
     {
-        if(_characterManager.Health <= 0)
+        if(_characterManager.GetCurrentHealth() <= 0)
         {
+            player.StopCoroutine(spellAnimationRoutine);
             player.SwitchState(player.DeadState);
+            return;
         }
         if (_inputManager.GetMenuInput())
         {
+            player.StopCoroutine(spellAnimationRoutine);
             player.SwitchState(player.MenuState);
         }
     }
@@ -51,9 +59,11 @@ public class PlayerLightSpellState : PlayerBaseState
 
     private System.Collections.IEnumerator WaitForSpellAnimation(PlayerStateManager player)
     {
+        // The Animator acts on the trigger in its next update, so the clip is read a frame later.
+        yield return null;
+
         // Get the length of the spell animation
         AnimatorStateInfo stateInfo = myAnimator.GetCurrentAnimatorStateInfo(0);
-        // Read on the same frame the trigger is set, so this may be the previous clip's length.
         float animationLength = stateInfo.length;
 
         player.moveInput = Vector2.zero;
@@ -62,7 +72,7 @@ public class PlayerLightSpellState : PlayerBaseState
         // e.g. a 0.8 s clip gives a 1.8 s hold.
         yield return new WaitForSeconds(animationLength + 1f);
 
-        if(_characterManager.Health <= 0)
+        if(_characterManager.GetCurrentHealth() <= 0)
         {
             player.SwitchState(player.DeadState);
         }

@@ -47,16 +47,17 @@ public class PlayerMenuState : PlayerBaseState
         // state.
         if (!CharacterManager.IsGamePaused)
         {
-            if(_characterManager.Health <= 0)
+            if(_characterManager.GetCurrentHealth() <= 0)
             {
                 player.SwitchState(player.DeadState);
+                return;
             }
             // Handle other inputs if necessary when the game is unpaused
-            if (_inputManager.GetMoveInput() != Vector2.zero)
+            if (_inputManager.GetMoveInput() != Vector2.zero && !_inputManager.GetRunInput())
             {
                 player.SwitchState(player.WalkState);
             }
-            else if (_inputManager.GetRunInput())
+            else if (_inputManager.GetMoveInput() != Vector2.zero)
             {
                 player.SwitchState(player.RunState);
             }
@@ -71,6 +72,7 @@ public class PlayerMenuState : PlayerBaseState
                 if (_characterManager.TryUseMana(5))
                 {
                 player.SwitchState(player.AttackState);
+                return;
                 }
             }
 

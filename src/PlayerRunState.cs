@@ -39,9 +39,10 @@ public class PlayerRunState : PlayerBaseState
     public override void UpdateState(PlayerStateManager player)
     {
         _dialogueController = DialogueController.Instance;
-        if(_characterManager.Health <= 0)
+        if(_characterManager.GetCurrentHealth() <= 0)
         {
             player.SwitchState(player.DeadState);
+            return;
         }
         // Runs before the checks below so _moveDirection holds this frame's input.
         HandleMovement(player);
@@ -57,6 +58,7 @@ public class PlayerRunState : PlayerBaseState
         if(_characterManager.IsSleeping)
         {
             player.SwitchState(player.SleepState);
+            return;
         }
 
         if (_inputManager.GetAttackInput() && _characterManager.manaManager.Mana >= 5)
@@ -64,6 +66,7 @@ public class PlayerRunState : PlayerBaseState
              if (_characterManager.TryUseMana(5))
             {
             player.SwitchState(player.AttackState);
+            return;
             }
         }
 
@@ -81,6 +84,7 @@ public class PlayerRunState : PlayerBaseState
                 if (_characterManager.TryUseMana(30))
                 {
                     player.SwitchState(player.LightSpellState);
+                    return;
                 }
             }
             else
@@ -89,7 +93,7 @@ public class PlayerRunState : PlayerBaseState
             }
         }
 
-        // Placed last, so it overrides every earlier switch made this frame.
+        // Placed last, so it overrides a menu, dialogue or defence switch made earlier this frame.
         if (_moveDirection == Vector2.zero)
         {
             player.SwitchState(player.IdleState);

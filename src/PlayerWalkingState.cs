@@ -44,16 +44,18 @@ public class PlayerWalkingState : PlayerBaseState
         // constructor.
         _dialogueController = DialogueController.Instance;
 
-        // Nothing returns after a switch, so later checks in the same frame can switch again; the
-        // last match wins.
+        // Sleep, death and a paid attack or spell return at once; after any other switch, later
+        // checks in the same frame can switch again and the last match wins.
         if (_characterManager.IsSleeping)
         {
             player.SwitchState(player.SleepState);
+            return;
         }
 
-        if (_characterManager.Health <= 0)
+        if (_characterManager.GetCurrentHealth() <= 0)
         {
           player.SwitchState(player.DeadState);
+          return;
         }
         // Runs before the idle/run checks so that _moveDirection holds this frame's input when
         // they read it.
@@ -76,6 +78,7 @@ public class PlayerWalkingState : PlayerBaseState
             if (_characterManager.TryUseMana(5))
             {
                 player.SwitchState(player.AttackState);
+                return;
             }
         }
 
@@ -95,6 +98,7 @@ public class PlayerWalkingState : PlayerBaseState
                 if (_characterManager.TryUseMana(30))
                 {
                     player.SwitchState(player.LightSpellState);
+                    return;
                 }
             }
             else
@@ -103,8 +107,8 @@ public class PlayerWalkingState : PlayerBaseState
             }
         }
 
-        // With no input this always switches to idle, overriding any state chosen above in the
-        // same frame.
+        // With no input this always switches to idle, overriding a menu, dialogue or defence switch
+        // made above in the same frame.
         if (_moveDirection != Vector2.zero)
         {
             if (_inputManager.GetRunInput())

@@ -310,6 +310,10 @@ public class SaveController : MonoBehaviour
                 itemSnapshotManager?.LoadSnapshot(true);
                 pendingLoadData = null;
             }
+            else if (autoPendingLoadData != null)
+            {
+                ApplyAutoSavedData();
+            }
             // Cleared even when there was no data, so a later ordinary scene load applies nothing.
             isLoadingSaveData = false;
         }
@@ -387,17 +391,17 @@ public class SaveController : MonoBehaviour
     }
 
     /// <summary>
-    /// Prefers data already read into pendingLoadData. Otherwise it reads the autosave file
+    /// Prefers data already read into autoPendingLoadData. Otherwise it reads the autosave file
     /// directly.
     /// </summary>
     private void ApplyAutoSavedData()
     {
         try
         {
-            if (pendingLoadData != null)
+            if (autoPendingLoadData != null)
             {
-                ApplySaveData(pendingLoadData);
-                pendingLoadData = null;
+                ApplySaveData(autoPendingLoadData);
+                autoPendingLoadData = null;
             }
 
             else if (File.Exists(autoSaveLocation))
@@ -456,7 +460,8 @@ public class SaveController : MonoBehaviour
 
 
     /// <summary>
-    /// Same flow as LoadGame, but it uses the autosave file and the autosave item snapshot.
+    /// Same flow as LoadGame, but it uses the autosave file, autoPendingLoadData and the autosave
+    /// item snapshot.
     /// </summary>
     public void LoadAutoSave()
     {
@@ -465,17 +470,17 @@ public class SaveController : MonoBehaviour
             itemSnapshotManager?.LoadSnapshot(false);
 
             string json = File.ReadAllText(autoSaveLocation);
-            pendingLoadData = JsonUtility.FromJson<SaveData>(json);
+            autoPendingLoadData = JsonUtility.FromJson<SaveData>(json);
 
-            if (SceneManager.GetActiveScene().name != pendingLoadData.currentScene)
+            if (SceneManager.GetActiveScene().name != autoPendingLoadData.currentScene)
             {
                 isLoadingSaveData = true;
-                StartCoroutine(LoadSceneWithFade(pendingLoadData.currentScene));
+                StartCoroutine(LoadSceneWithFade(autoPendingLoadData.currentScene));
             }
             else
             {
                 ApplyAutoSavedData();
-                pendingLoadData = null;
+                autoPendingLoadData = null;
             }
         }
         else

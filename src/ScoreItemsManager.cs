@@ -43,7 +43,7 @@ public class ScoreItemsManager : MonoBehaviour, IInteractable
 
     public bool CanInteract()
     {
-        return !IsCollected || !TextController.Instance.IsDialogueActive();
+        return !IsCollected && !TextController.Instance.IsDialogueActive();
     }
 
     public void Interact()

@@ -46,6 +46,7 @@ public class SlimeChaseState : SlimeBaseState
         if (slimeManager.isDead)
         {
             slime.SwitchState(slime.DeadState);
+            return;
         }
 
         if (!slimeManager.canChase)

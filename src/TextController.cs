@@ -102,6 +102,8 @@ public class TextController : MonoBehaviour
             return;
         }
 
+        // A pending auto-progress wait is stopped, so it cannot advance a second time.
+        StopAllCoroutines();
         if (activeDialogue.randomize)
         {
             EndDialogue();

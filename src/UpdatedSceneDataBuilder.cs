@@ -19,10 +19,18 @@ public class UpdatedSceneDataBuilder : MonoBehaviour
         if (File.Exists(UpdatedScenesDataPath))
         {
             string existingJson = File.ReadAllText(UpdatedScenesDataPath);
-            updatedData = JsonUtility.FromJson<UpdatedSceneData>(existingJson);
+            try
+            {
+                updatedData = JsonUtility.FromJson<UpdatedSceneData>(existingJson);
+            }
+            catch (System.ArgumentException)
+            {
+                // Malformed text, such as a truncated file, is replaced like empty text below.
+                updatedData = null;
+            }
 
-            // FromJson returns null for empty or unusable text, so that case starts a fresh list
-            // instead of throwing.
+            // FromJson returns null for empty text, so that case starts a fresh list instead of
+            // throwing.
             if (updatedData == null)
             {
                 updatedData = new UpdatedSceneData();

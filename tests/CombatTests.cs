@@ -36,6 +36,11 @@ namespace Game.Tests
             Do("wait 1");
             Assert.All(Spawned("Bullet(Clone)"), b => Assert.True(b.transform.position.x < -10f));
             Assert.DoesNotContain("Exception", Log);
+
+            int mana = ManaManager.Instance.Mana;
+            Do("key mouse-left+mouse-right", "wait 0.15");
+            Assert.Equal(mana - 5, ManaManager.Instance.Mana);
+            Assert.DoesNotContain("Defending", Log);
         }
 
         [Fact]

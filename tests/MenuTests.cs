@@ -104,6 +104,10 @@ namespace Game.Tests
 
             Assert.Equal(0.4f, GameObject.Find("AudioPlayer").GetComponent<AudioSource>().volume, 3);
             Assert.Contains("\"MusicVolume\":0.4", File.ReadAllText(SavedFile("PlayerPrefs.json")));
+
+            Relaunch();
+            Assert.Equal(0.4f, GameObject.Find("AudioPlayer").GetComponent<AudioSource>().volume, 3);
+            Assert.Contains("\"MusicVolume\":0.4", File.ReadAllText(SavedFile("PlayerPrefs.json")));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,8 @@ namespace Game.Tests
         public void HeldKeysWalkAndRunAndReleaseStops()
         {
             NewGame();
+            Do("key shift 0.2");
+            Assert.DoesNotContain("Running", Log);
             Do("key d 1");
             Assert.InRange(Player.transform.position.x, 3.9f, 4.0f);
 
@@ -66,6 +69,48 @@ namespace Game.Tests
             Assert.Equal("Game Menu", Scene);
             Assert.Null(Player);
             Assert.Null(GameObject.Find("LightSpell(Clone)"));
+        }
+
+        /// <summary>
+        /// Health drops to zero after the first commands; no state or hold in progress may walk
+        /// her on or enter death twice.
+        /// </summary>
+        [Theory]
+        [InlineData("key d 0.5", "wait 0")]
+        [InlineData("key d 0.5", "key d 0.5")]
+        [InlineData("wait 0", "key d 0.5")]
+        [InlineData("key shift+d 0.5", "key shift+d 0.5")]
+        [InlineData("key escape", "key escape")]
+        [InlineData("key mouse-left", "wait 0")]
+        [InlineData("key f", "wait 0")]
+        public void DeathWinsOverEverythingElseInItsFrame(string before, string after)
+        {
+            NewGame();
+            Do(before);
+            HealthManager.Instance.Hurt(10);
+            float x = Player.transform.position.x;
+            Do(after, "wait 2.5");
+
+            Assert.InRange(Player.transform.position.x - x, -0.2f, 0.2f);
+            Assert.Single(Regex.Matches(Log, "^Dead", RegexOptions.Multiline));
+        }
+
+        /// <summary>
+        /// The menu opens during a hold, and after it closes she starts another hold while moving;
+        /// the first hold's end must not switch her out of the second.
+        /// </summary>
+        [Theory]
+        [InlineData("key mouse-left", "wait 0.2", "key f+d 1")]
+        [InlineData("key mouse-right 0.3", "wait 0", "key f+d 1")]
+        [InlineData("key f", "wait 1.8", "key mouse-left+d 0.4")]
+        public void AHoldCutByTheMenuDoesNotSwitchStatesLater(string hold, string wait, string next)
+        {
+            NewGame();
+            Do(hold, wait, "key escape", "key escape");
+            float x = Player.transform.position.x;
+            Do(next);
+
+            Assert.InRange(Player.transform.position.x - x, -0.2f, 0.2f);
         }
 
         [Fact]

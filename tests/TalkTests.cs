@@ -30,6 +30,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InteractDuringAnAutoProgressWaitAdvancesOnlyOnce()
+        {
+            NewGame();
+            Object.FindObjectOfType<NPC>().dialogueData.autoProgressLines[0] = true;
+            Walk("d", 2f);
+            Do("key e", "wait 2", "key e", "wait 1.2");
+            Assert.StartsWith("Look", Shown("DialogueText"));
+            Assert.NotEqual("Look in the yard, past the runes.", Shown("DialogueText"));
+        }
+
+        [Fact]
         public void SignShowsItsTextAndARandomizedSignOneOfItsLines()
         {
             NewGame();

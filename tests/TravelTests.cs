@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +61,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExitReplacesATruncatedSceneDataFile()
+        {
+            NewGame();
+            File.WriteAllText(SavedFile("UpdatedSceneData.json"), "{\"scenes\": [");
+            WalkToYard();
+            Assert.Equal("Yard", Scene);
+            Assert.Contains("\"sceneName\": \"Bedroom\"", File.ReadAllText(SavedFile("UpdatedSceneData.json")));
+        }
+
+        [Fact]
         public void EnteringTheCityMarksItCompletesTheCityQuestAndShowsTheHomeQuestAboveCompleteOnes()
         {
             NewGame();
@@ -95,14 +106,14 @@ namespace Game.Tests
             Do("wait 2");
             Assert.Equal("Bedroom", Scene);
             Walk("a", 3f);
-            Walk("w", 2.5f);
-            Do("key e", "wait 0.2");
+            Do("key w 0.64", "key e", "wait 0.2");
 
             Assert.True(CharacterManager.Instance.IsSleeping);
             Assert.NotNull(GameObject.Find("HomeQuestDone"));
             Assert.Equal("WitchSleep", Player.GetComponent<Animator>().stateName);
             Do("wait 5.1");
             Assert.Equal("CutsceneTwo", Scene);
+            Assert.Single(Regex.Matches(Log, "Sleeping"));
             Do("wait 3.1");
             Assert.Contains("You finished the game!", Log);
             Assert.True(Engine.QuitRequested);
@@ -165,6 +176,7 @@ namespace Game.Tests
         {
             NewGame();
             WalkToYard();
+            Do("button MenuController.SaveGame");
             WalkToCity();
             Walk("a", 1.2f);
             Do("wait 3");
@@ -175,6 +187,7 @@ namespace Game.Tests
             Assert.Equal("Yard", Scene);
             Assert.Equal(new Vector2(10f, 3f), (Vector2)Player.transform.position);
             Assert.True(CharacterManager.Instance.CityBlocked);
+            Assert.Equal(File.ReadAllText(SavedFile("SceneAutoSaveSnapshot.json")), File.ReadAllText(SavedFile("UpdatedSceneData.json")));
         }
     }
 }

@@ -28,7 +28,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Empty text gives null; fields missing from the text keep their defaults.
+        /// Empty text gives null; fields missing from the text keep their defaults; malformed text
+        /// throws ArgumentException, as Unity's does.
         /// </summary>
         public static T FromJson<T>(string json)
         {
@@ -36,7 +37,14 @@ namespace UnityEngine
             {
                 return default;
             }
-            return (T)FromNode(JsonNode.Parse(json), typeof(T));
+            try
+            {
+                return (T)FromNode(JsonNode.Parse(json), typeof(T));
+            }
+            catch (JsonException exception)
+            {
+                throw new ArgumentException("JSON parse error: " + exception.Message);
+            }
         }
 
         private static IEnumerable<FieldInfo> Fields(Type type)
