@@ -75,7 +75,7 @@ public class PlayerRunState : PlayerBaseState
             player.SwitchState(player.DefendState);
         }
 
-        if (_inputManager.GetLightInput() && _characterManager.manaManager.Mana >= 30f)
+        if (_inputManager.GetLightInput() && _characterManager.manaManager.Mana >= 30)
         {
             LPStateManager existingLightspell = UnityEngine.Object.FindObjectOfType<LPStateManager>();
 

@@ -90,7 +90,7 @@ public class SlimeIdleState : SlimeBaseState
     // Handles slime movement
     private void MoveToWaypoint(SlimeStateManager slime)
     {
-        Vector2 targetPosition = (Vector2)waypoints[currentWaypointIndex].position;
+        Vector2 targetPosition = waypoints[currentWaypointIndex].position;
         Vector2 currentPosition = myRigidbody.position;
 
         moveDirection = (targetPosition - currentPosition).normalized; // Get movement direction
